@@ -98,6 +98,7 @@ namespace ClearTerminal
             this.StatusLabel = new System.Windows.Forms.Label();
             this.Tooltip = new System.Windows.Forms.ToolTip(this.components);
             this.RecordButton = new System.Windows.Forms.Button();
+            this.LogoPicture = new System.Windows.Forms.PictureBox();
             this.AutoScrollButton = new System.Windows.Forms.Button();
             this.ConnectionControlPanel = new System.Windows.Forms.Panel();
             this.toolStripContainer = new System.Windows.Forms.ToolStripContainer();
@@ -734,7 +735,7 @@ namespace ClearTerminal
             this.StatusLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.StatusLabel.Location = new System.Drawing.Point(4, 489);
             this.StatusLabel.Name = "StatusLabel";
-            this.StatusLabel.Size = new System.Drawing.Size(353, 19);
+            this.StatusLabel.Size = new System.Drawing.Size(333, 19);
             this.StatusLabel.TabIndex = 9;
             this.StatusLabel.Text = "Status Goes Here";
             this.StatusLabel.Click += new System.EventHandler(this.StatusLabel_Click);
@@ -755,6 +756,18 @@ namespace ClearTerminal
             this.Tooltip.SetToolTip(this.RecordButton, "Initial value doesn't matter.");
             this.RecordButton.UseVisualStyleBackColor = true;
             this.RecordButton.Click += new System.EventHandler(this.RecordButton_Click);
+            // 
+            // LogoPicture
+            // 
+            this.LogoPicture.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.LogoPicture.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.LogoPicture.Image = global::ClearTerminal.Properties.Resources.Jalvemex;
+            this.LogoPicture.Location = new System.Drawing.Point(340, 487);
+            this.LogoPicture.Name = "LogoPicture";
+            this.LogoPicture.Size = new System.Drawing.Size(20, 20);
+            this.LogoPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.LogoPicture.TabStop = false;
+            this.LogoPicture.Click += new System.EventHandler(this.On_GARBEREX_Logo_Click);
             // 
             // AutoScrollButton
             // 
@@ -916,6 +929,7 @@ namespace ClearTerminal
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(660, 510);
             this.Controls.Add(this.RecordButton);
+            this.Controls.Add(this.LogoPicture);
             this.Controls.Add(this.AutoScrollButton);
             this.Controls.Add(this.StatusLabel);
             this.Controls.Add(this.ConnectionControlPanel);
@@ -1039,5 +1053,6 @@ namespace ClearTerminal
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.Button RecordButton;
+        private System.Windows.Forms.PictureBox LogoPicture;
     }
 }

@@ -1,23 +1,22 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using ClearBase;
 
 namespace ClearTerminal
 {
 	static class Program
 	{
 		internal static MainForm mainForm = null;
-		internal static RegistryIO CCXReg;
+		internal static RegistryIO GARBEREXReg;
 		internal static SendByteForm sendBytesForm;
 		
-		public static string CCX_Webpage
+		public static string GARBEREX_Webpage
 		{
 			get
 			{
 				return "http://www.modemvendor.example";
 			}
-		} // End CCX_Webpage
+		} // End GARBEREX_Webpage
 
 		///
 		/// <summary>Takes care of UI thread related errors. Shows the error and then quits ClearTerminal.</summary>
@@ -208,7 +207,7 @@ namespace ClearTerminal
 				Thread.CurrentThread.Name = "Main_UI_Thread";
 
 				// Load registry information
-				CCXReg = new RegistryIO("ClearConnex", "ClearTerminal");
+				GARBEREXReg = new RegistryIO("ClearConnex", "ClearTerminal");
 
 				// Initialize MainForm or else child forms will crash when the call the static mainForm member
 				mainForm = new MainForm();

@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ClearTerminal.Tests
+{
+    /// <summary>
+    /// Starts the program's MainForm once, as Program.Main does, on its own UI thread with a
+    /// scratch registry, and closes or hands to OnDialog every other form that is shown.
+    /// </summary>
+    static class UiHost
+    {
+        public static readonly string Scratch;
+        /// <summary>The settings file given as the start argument, as Program.Main takes args[0].</summary>
+        public static readonly string StartupSettingsFile;
+        public static Func<Form, bool> OnDialog;
+        public static readonly List<string> Dialogs = new List<string>();
+
+        static MainForm form;
+        static HashSet<Form> seen = new HashSet<Form>();
+
+        static UiHost()
+        {
+            Scratch = Path.Combine(Path.GetTempPath(), "ClearTerminalTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Scratch);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Scratch, "registry"));
+
+            StartupSettingsFile = Path.Combine(Scratch, "startup.cts");
+            File.WriteAllText(StartupSettingsFile,
+                "<ClearTerminalSettings><Setting name=\"MaxCommandHistory\">25</Setting>" +
+                "<Setting name=\"CommandHistory_0\">startup command</Setting>" +
+                "<Setting name=\"CommandHistory_1\"></Setting></ClearTerminalSettings>");
+
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    Application.ThreadException += (s, e) => Record("EXCEPTION|" + e.Exception);
+                    Program.GARBEREXReg = new RegistryIO("ClearConnex", "ClearTerminal");
+                    form = new MainForm();
+                    Program.mainForm = form;
+                    form.LoadSettingsFromFile(StartupSettingsFile);
+
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    timer.Interval = 100;
+                    timer.Tick += (s, e) => HandleDialogs();
+                    timer.Start();
+                    form.Shown += (s, e) => ready.Set();
+                    Application.Run(form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    ready.Set();
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Name = "Test_UI_Thread";
+            ui.Start();
+            ready.WaitOne(60000);
+            if (failure != null) throw new Exception("MainForm failed to start", failure);
+            // Lets OnFormLoaded's first-start prompts pass before the tests begin.
+            Thread.Sleep(1500);
+            TakeDialogs();
+        }
+
+        public static MainForm Form { get { return form; } }
+
+        static void Record(string s)
+        {
+            lock (Dialogs) Dialogs.Add(s);
+        }
+
+        public static List<string> TakeDialogs()
+        {
+            lock (Dialogs)
+            {
+                List<string> copy = new List<string>(Dialogs);
+                Dialogs.Clear();
+                return copy;
+            }
+        }
+
+        /// <summary>All texts of a form: its title, its controls, and a message box's message.</summary>
+        public static string Describe(Form f)
+        {
+            List<string> texts = new List<string> { f.GetType().Name, f.Text };
+            FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (msg != null) texts.Add(Convert.ToString(msg.GetValue(f)));
+            Collect(f, texts);
+            return string.Join("|", texts);
+        }
+
+        static void Collect(Control c, List<string> texts)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child.Visible && !string.IsNullOrEmpty(child.Text)) texts.Add(child.Text);
+                Collect(child, texts);
+            }
+        }
+
+        static void HandleDialogs()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f == form || !f.Visible || seen.Contains(f)) continue;
+                seen.Add(f);
+                Func<Form, bool> handler = OnDialog;
+                bool handled = false;
+                try
+                {
+                    handled = handler != null && handler(f);
+                }
+                catch (Exception e)
+                {
+                    Record("HANDLER FAILED|" + e);
+                }
+                if (!handled)
+                {
+                    Record(Describe(f));
+                    f.DialogResult = DialogResult.Cancel;
+                    f.Close();
+                }
+            }
+        }
+
+        public static void Ui(Action a)
+        {
+            form.Invoke(a);
+        }
+
+        public static T Ui<T>(Func<T> f)
+        {
+            return (T)form.Invoke(f);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            Type t = target as Type ?? target.GetType();
+            object instance = target is Type ? null : target;
+            for (; t != null; t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name != method || m.GetParameters().Length != args.Length) continue;
+                    try
+                    {
+                        return m.Invoke(instance, args);
+                    }
+                    catch (ArgumentException)
+                    {
+                        continue;
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    }
+                }
+            }
+            throw new MissingMethodException(method);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(field);
+        }
+
+        public static bool WaitFor(Func<bool> cond, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!cond())
+            {
+                if (DateTime.Now > end) return cond();
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+    }
+}
