@@ -102,7 +102,7 @@ namespace ClearTerminal
         }
 
         /// <summary>
-        /// GetValueKind throws when the name is missing, and that is turned into false here.
+        /// A missing name reads as null, and that is turned into false here.
         /// </summary>
         public bool KeyExists(string keyName)
         {
@@ -113,9 +113,7 @@ namespace ClearTerminal
                     using (RegistryKey k = ProductKey())
                     {
                         if (k == null) return false;
-                        k.GetValueKind(keyName);
-
-                        return true;
+                        return k.GetValue(keyName) != null;
                     }
                 }
             }

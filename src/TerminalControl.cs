@@ -104,12 +104,14 @@ namespace ClearTerminal
         public TerminalControl()
             : base()
         {
+            // The palette comes first: measuring the font creates the handle, and under Mono
+            // that adds the scroll bars, which read ForeColor from the current style.
+            CreateANSIColorPalette();
             // Setting Font measures glyphs and sets fontWidth and fontHeight. That must happen
             // before anything divides by them, and before MaxBufferLines calls clipBufferToInt32.
             this.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace,
                 12, FontStyle.Regular, GraphicsUnit.Point);
             
-            CreateANSIColorPalette();
             CreateCharMap();
 
             SelectionStyle = new Style(Color.White, Color.DodgerBlue);
@@ -1539,8 +1541,9 @@ namespace ClearTerminal
         protected override void OnSizeChanged(EventArgs e)
         {
             // A zero-size client (for example while minimised) would give 0 rows and columns, so
-            // the layout is kept.
-            if (this.ClientSize.Width == 0 && this.ClientSize.Height == 0)
+            // the layout is kept. So it is before the first font is measured: under Mono the
+            // handle, created while measuring, reports its size first.
+            if ((this.ClientSize.Width == 0 && this.ClientSize.Height == 0) || fontWidth == 0)
                 return;
 
             physCols = (ClientSize.Width / fontWidth);

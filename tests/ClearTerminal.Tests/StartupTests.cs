@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -10,10 +11,33 @@ namespace ClearTerminal.Tests
         public void MainWindowStartsWithoutConnectionAndAppliesTheSettingsArgument()
         {
             MainForm form = UiHost.Form;
+            Assert.Contains(UiHost.StartupDialogs, d => d.Contains("Create ClearTerminal File Associations?"));
             Assert.Equal("No connection", UiHost.Ui(() => UiHost.Get<Label>(form, "StatusLabel").Text));
             Assert.False(UiHost.Ui(() => UiHost.Get<ComboBox>(form, "CommandBox").Enabled));
             Assert.Equal(25, form.maxCommandHistoryCount);
             Assert.Contains("startup command", UiHost.Ui(() => UiHost.Get<ComboBox>(form, "CommandBox").Items.Cast<object>().Select(o => o.ToString()).ToList()));
+        }
+
+        [Fact]
+        public void ClosingWritesTheSettingsToTheRegistryForTheNextStart()
+        {
+            MainForm form = UiHost.Form;
+            TerminalControl term = form.Terminal;
+            Color before = UiHost.Ui(() => term.GetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX).ForeColor);
+            try
+            {
+                UiHost.Ui(() => term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(Color.Lime, Color.Black)));
+                UiHost.Ui(() => UiHost.Call(form, "On_Form_Closing", form, new FormClosingEventArgs(CloseReason.UserClosing, false)));
+                UiHost.Ui(() => term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(Color.White, Color.Black)));
+
+                // The next start reads the same registry.
+                UiHost.Ui(() => UiHost.Call(form, "LoadSettingsFromStorage", new RegistryIO("ClearConnex", "ClearTerminal")));
+                Assert.Equal(Color.Lime.ToArgb(), UiHost.Ui(() => term.GetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX).ForeColor.ToArgb()));
+            }
+            finally
+            {
+                UiHost.Ui(() => term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(before, Color.Black)));
+            }
         }
     }
 }

@@ -12,69 +12,80 @@ using Xunit;
 namespace ClearTerminal.Tests
 {
     /// <summary>
-    /// Starts the program's MainForm once, as Program.Main does, on its own UI thread with a
-    /// scratch registry, and closes or hands to OnDialog every other form that is shown.
+    /// Starts the program's MainForm once, as Program.Main does, on its own UI thread, and closes
+    /// or hands to OnDialog every other form that is shown. The registry lives under HOME, which
+    /// the test command sets to a scratch folder.
     /// </summary>
     static class UiHost
     {
-        public static readonly string Scratch;
+        public static readonly string Scratch = Path.Combine(Path.GetTempPath(), "ClearTerminalTests_" + Guid.NewGuid().ToString("N"));
         /// <summary>The settings file given as the start argument, as Program.Main takes args[0].</summary>
-        public static readonly string StartupSettingsFile;
+        public static readonly string StartupSettingsFile = Path.Combine(Scratch, "startup.cts");
         public static Func<Form, bool> OnDialog;
         public static readonly List<string> Dialogs = new List<string>();
+        /// <summary>The dialogs the program showed while it started.</summary>
+        public static List<string> StartupDialogs;
 
         static MainForm form;
         static HashSet<Form> seen = new HashSet<Form>();
 
-        static UiHost()
+        static readonly object startLock = new object();
+
+        /// <summary>
+        /// Started on first use rather than in a static constructor, whose lock the UI thread
+        /// would wait on.
+        /// </summary>
+        static void Start()
         {
-            Scratch = Path.Combine(Path.GetTempPath(), "ClearTerminalTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Scratch);
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Scratch, "registry"));
-
-            StartupSettingsFile = Path.Combine(Scratch, "startup.cts");
-            File.WriteAllText(StartupSettingsFile,
-                "<ClearTerminalSettings><Setting name=\"MaxCommandHistory\">25</Setting>" +
-                "<Setting name=\"CommandHistory_0\">startup command</Setting>" +
-                "<Setting name=\"CommandHistory_1\"></Setting></ClearTerminalSettings>");
-
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Exception failure = null;
-            Thread ui = new Thread(() =>
+            lock (startLock)
             {
-                try
-                {
-                    Application.ThreadException += (s, e) => Record("EXCEPTION|" + e.Exception);
-                    Program.GARBEREXReg = new RegistryIO("ClearConnex", "ClearTerminal");
-                    form = new MainForm();
-                    Program.mainForm = form;
-                    form.LoadSettingsFromFile(StartupSettingsFile);
+                if (form != null) return;
+                Directory.CreateDirectory(Scratch);
 
-                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-                    timer.Interval = 100;
-                    timer.Tick += (s, e) => HandleDialogs();
-                    timer.Start();
-                    form.Shown += (s, e) => ready.Set();
-                    Application.Run(form);
-                }
-                catch (Exception e)
+                File.WriteAllText(StartupSettingsFile,
+                    "<ClearTerminalSettings><Setting name=\"MaxCommandHistory\">25</Setting>" +
+                    "<Setting name=\"CommandHistory_0\">startup command</Setting>" +
+                    "<Setting name=\"CommandHistory_1\"></Setting></ClearTerminalSettings>");
+
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Exception failure = null;
+                Thread ui = new Thread(() =>
                 {
-                    failure = e;
-                    ready.Set();
-                }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Name = "Test_UI_Thread";
-            ui.Start();
-            ready.WaitOne(60000);
-            if (failure != null) throw new Exception("MainForm failed to start", failure);
-            // Lets OnFormLoaded's first-start prompts pass before the tests begin.
-            Thread.Sleep(1500);
-            TakeDialogs();
+                    try
+                    {
+                        Application.ThreadException += (s, e) => Record("EXCEPTION|" + e.Exception);
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = 100;
+                        timer.Tick += (s, e) => HandleDialogs();
+                        timer.Start();
+
+                        Program.GARBEREXReg = new RegistryIO("ClearConnex", "ClearTerminal");
+                        form = new MainForm();
+                        Program.mainForm = form;
+                        form.LoadSettingsFromFile(StartupSettingsFile);
+                        form.Shown += (s, e) => ready.Set();
+                        Application.Run(form);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                        ready.Set();
+                    }
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;
+                ui.Name = "Test_UI_Thread";
+                ui.Start();
+                ready.WaitOne(60000);
+                if (failure != null) throw new Exception("MainForm failed to start", failure);
+                // Lets OnFormLoaded's first-start prompts (the .cts association question and its
+                // answer) pass before the tests begin.
+                WaitFor(() => Dialogs.Count >= 2);
+                StartupDialogs = TakeDialogs();
+            }
         }
 
-        public static MainForm Form { get { return form; } }
+        public static MainForm Form { get { Start(); return form; } }
 
         static void Record(string s)
         {
@@ -137,12 +148,12 @@ namespace ClearTerminal.Tests
 
         public static void Ui(Action a)
         {
-            form.Invoke(a);
+            Form.Invoke(a);
         }
 
         public static T Ui<T>(Func<T> f)
         {
-            return (T)form.Invoke(f);
+            return (T)Form.Invoke(f);
         }
 
         public static object Call(object target, string method, params object[] args)
