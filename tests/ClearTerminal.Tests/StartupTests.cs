@@ -12,8 +12,7 @@ namespace ClearTerminal.Tests
         {
             MainForm form = UiHost.Form;
             Assert.Contains(UiHost.StartupDialogs, d => d.Contains("Create ClearTerminal File Associations?"));
-            Assert.Equal("No connection", UiHost.Ui(() => UiHost.Get<Label>(form, "StatusLabel").Text));
-            Assert.False(UiHost.Ui(() => UiHost.Get<ComboBox>(form, "CommandBox").Enabled));
+            Assert.Equal("No connection|command box enabled: False", UiHost.StartupScreen);
             Assert.Equal(25, form.maxCommandHistoryCount);
             Assert.Contains("startup command", UiHost.Ui(() => UiHost.Get<ComboBox>(form, "CommandBox").Items.Cast<object>().Select(o => o.ToString()).ToList()));
         }

@@ -25,6 +25,8 @@ namespace ClearTerminal.Tests
         public static readonly List<string> Dialogs = new List<string>();
         /// <summary>The dialogs the program showed while it started.</summary>
         public static List<string> StartupDialogs;
+        /// <summary>The status line and command box state once the program had started.</summary>
+        public static string StartupScreen;
 
         static MainForm form;
         static HashSet<Form> seen = new HashSet<Form>();
@@ -82,6 +84,7 @@ namespace ClearTerminal.Tests
                 // answer) pass before the tests begin.
                 WaitFor(() => Dialogs.Count >= 2);
                 StartupDialogs = TakeDialogs();
+                StartupScreen = Ui(() => Get<Label>(form, "StatusLabel").Text + "|command box enabled: " + Get<ComboBox>(form, "CommandBox").Enabled);
             }
         }
 
