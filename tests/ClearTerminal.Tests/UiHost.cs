@@ -185,6 +185,19 @@ namespace ClearTerminal.Tests
             throw new MissingMethodException(method);
         }
 
+        /// <summary>
+        /// Closes the main window's connection and forgets it, so the next test starts with none.
+        /// </summary>
+        public static void DropConnection()
+        {
+            Ui(() =>
+            {
+                if (form.Connection != null && form.Connection.Connected) form.Connection.Disconnect();
+                typeof(MainForm).GetField("connection", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, null);
+                form.UpdateScreen();
+            });
+        }
+
         public static T Get<T>(object target, string field)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
