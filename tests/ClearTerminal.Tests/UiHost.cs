@@ -18,7 +18,7 @@ namespace ClearTerminal.Tests
     /// </summary>
     static class UiHost
     {
-        public static readonly string Scratch = Path.Combine(Path.GetTempPath(), "ClearTerminalTests_" + Guid.NewGuid().ToString("N"));
+        public static readonly string Scratch = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ClearTerminalTests_" + Guid.NewGuid().ToString("N"))).FullName;
         /// <summary>The settings file given as the start argument, as Program.Main takes args[0].</summary>
         public static readonly string StartupSettingsFile = Path.Combine(Scratch, "startup.cts");
         public static Func<Form, bool> OnDialog;
@@ -42,7 +42,6 @@ namespace ClearTerminal.Tests
             lock (startLock)
             {
                 if (form != null) return;
-                Directory.CreateDirectory(Scratch);
 
                 File.WriteAllText(StartupSettingsFile,
                     "<ClearTerminalSettings><Setting name=\"MaxCommandHistory\">25</Setting>" +
