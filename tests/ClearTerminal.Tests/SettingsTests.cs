@@ -16,10 +16,10 @@ namespace ClearTerminal.Tests
         private static ComboBox CommandBox { get { return UiHost.Get<ComboBox>(Form, "CommandBox"); } }
         private static HotKeyCollection HotKeys { get { return UiHost.Get<HotKeyCollection>(Form, "hotKeys"); } }
 
-        // Under Mono, a test that first reads UiHost.Scratch can run before the host has started.
+        // The saved files must not pick up a connection that an earlier test left behind.
         public SettingsTests()
         {
-            Assert.NotNull(UiHost.Form);
+            UiHost.DropConnection();
         }
 
         /// <summary>
