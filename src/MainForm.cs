@@ -391,10 +391,13 @@ namespace ClearTerminal
                 }
             }
 
-            // Hotkeys ...
-            hotKeys.items.Clear();
-            hotKeys.LoadFromStorage(storage);
-            UpdateHotkeys();
+            // Hotkeys ... (only storage that holds them replaces them)
+            if (storage.KeyExists("NumberOfHotkeys"))
+            {
+                hotKeys.items.Clear();
+                hotKeys.LoadFromStorage(storage);
+                UpdateHotkeys();
+            }
 
             // And all the connection settings ...
             entry = storage.ReadString("ConnectionType");
@@ -2323,12 +2326,15 @@ namespace ClearTerminal
             if (hk == HotKeyItem.HotKey.NONE)
                 return;
 
-            // Every hotkey bound to the pressed key runs, in list order.
+            // Every hotkey bound to the pressed key runs, in list order. The key is then marked
+            // handled: under Mono the command box previews each key twice, which would run the
+            // hotkeys twice.
             foreach (HotKeyItem item in hotKeys.items)
             {
                 if (item.key == hk)
                 {
                     InvokeHotKey(item);
+                    e.Handled = true;
                 }
             }
         }
