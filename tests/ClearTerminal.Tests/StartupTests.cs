@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace ClearTerminal.Tests
@@ -37,6 +39,32 @@ namespace ClearTerminal.Tests
             {
                 UiHost.Ui(() => term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(before, Color.Black)));
             }
+        }
+
+        [Fact]
+        public void SetFileAssociationWritesTheCtsKeys()
+        {
+            MainForm form = UiHost.Form;
+            UiHost.OnDialog = f =>
+            {
+                if (!UiHost.Describe(f).Contains("Create ClearTerminal File Associations?")) return false;
+                f.DialogResult = DialogResult.Yes;
+                f.Close();
+                return true;
+            };
+            try
+            {
+                UiHost.Ui(() => UiHost.Call(form, "On_Tools_SetClearTerminalFileAssociation", form, EventArgs.Empty));
+            }
+            finally
+            {
+                UiHost.OnDialog = null;
+            }
+            Assert.Contains(UiHost.TakeDialogs(), d => d.Contains("Association Complete"));
+            using (RegistryKey ext = Registry.CurrentUser.OpenSubKey(@"Software\Classes\.cts"))
+                Assert.Equal("ClearTerminal_settings_file", ext.GetValue(null));
+            using (RegistryKey open = Registry.CurrentUser.OpenSubKey(@"Software\Classes\ClearTerminal_settings_file\shell\open\command"))
+                Assert.EndsWith("\" \"%1\"", (string)open.GetValue(null));
         }
     }
 }
