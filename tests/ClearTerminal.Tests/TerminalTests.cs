@@ -113,6 +113,10 @@ namespace ClearTerminal.Tests
                     Assert.True(UiHost.WaitFor(() => Screen().StartsWith("AT\nOK")), Screen());
                     Assert.Equal(MainForm.ECHOED_STYLE_INDEX, StyleAt(0, 1));
                     Assert.Equal(MainForm.RX_DATA_STYLE_INDEX, StyleAt(1, 0));
+
+                    // Keys typed in the terminal go out one byte each.
+                    UiHost.Ui(() => { UiHost.Call(Form, "term_KeyPress", Term, new KeyPressEventArgs('x')); });
+                    Assert.Equal("x", Read(peer, 1));
                 });
 
                 // The history keeps its size and moves a repeat (any case) to the end.

@@ -245,6 +245,17 @@ namespace ClearTerminal.Tests
             Assert.Empty(UiHost.TakeDialogs());
         }
 
+        [Fact]
+        public void PasteToHostSendsTheClipboardText()
+        {
+            TcpClient peer = Connect(OpenServer());
+            UiHost.Ui(() => Clipboard.SetDataObject("pasted line\r"));
+            Start(() => UiHost.Call(Form, "On_Edit_PasteToHost", null, EventArgs.Empty));
+
+            Assert.Equal("pasted line\r", Encoding.ASCII.GetString(ReadExactly(peer.GetStream(), 12)));
+            Assert.True(UiHost.WaitFor(() => done));
+        }
+
         /// <summary>
         /// Only lines starting with "at" are sent, each after the OK to the one before; with
         /// CloseTransferDialogOnSuccess the menu's dialog closes itself.
