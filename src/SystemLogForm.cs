@@ -88,6 +88,7 @@ namespace ClearTerminal
         private void SystemLogForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Logger.NewLoggerItem_Event -= new Logger.NewLoggerItemEventHandler(Logger_NewLoggerItem);
+            Program.mainForm.UnregisterModelessForm(this);
         }
     }
 }
