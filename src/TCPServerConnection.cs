@@ -108,7 +108,17 @@ namespace ClearTerminal
                     return;
                 }
 
-                string name = c.Client.RemoteEndPoint.ToString();
+                string name;
+                try
+                {
+                    name = c.Client.RemoteEndPoint.ToString();
+                }
+                catch (Exception)
+                {
+                    // A client that reset before it was accepted has no address; drop it.
+                    c.Close();
+                    continue;
+                }
                 lock (clientLock)
                 {
                     client = c;

@@ -145,14 +145,16 @@ namespace ZylSerialPort
         /// </summary>
         public void Close()
         {
-            if (readThread == null)
+            // Only the first caller closes: a read error may close the port on the reading thread
+            // while another thread closes it too, and the pipe must not be closed twice.
+            Thread t = Interlocked.Exchange(ref readThread, null);
+            if (t == null)
                 return;
             closing = true;
             write(wakePipe[1], new byte[1], (IntPtr)1);
             // From a ReadError handler the reading thread is this one; it stops once the handler returns.
-            if (readThread != Thread.CurrentThread)
-                readThread.Join();
-            readThread = null;
+            if (t != Thread.CurrentThread)
+                t.Join();
             readStream.Close();
             writeStream.Close();
             close(wakePipe[0]);
