@@ -5,7 +5,9 @@
 // straight to the file. The line settings (baud rate, data bits, parity, stop bits, flow control, DTR
 // and RTS) are kept as values and NOT applied to the device.
 // The reading thread waits in poll() on the device and on a pipe, because Mono's FileStream.Read on a
-// tty does not return when the stream is closed; Close writes to the pipe to wake the thread.
+// tty does not return when the stream is closed; Close writes to the pipe to wake the thread. For
+// the same reason writes are non-blocking and wait in poll, so Close also ends a write that the
+// device does not take.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -55,7 +57,12 @@ namespace ZylSerialPort
     {
         private const int RX_BUFF_LEN = 4096;
         private const short POLLIN = 1;
+        private const short POLLOUT = 4;
         private const int EINTR = 4;
+        private const int EAGAIN = 11;
+        private const int F_GETFL = 3;
+        private const int F_SETFL = 4;
+        private const int O_NONBLOCK = 0x800;
 
         [StructLayout(LayoutKind.Sequential)]
         private struct PollFd
@@ -76,6 +83,9 @@ namespace ZylSerialPort
 
         [DllImport("libc", SetLastError = true)]
         private static extern int close(int fd);
+
+        [DllImport("libc", SetLastError = true)]
+        private static extern int fcntl(int fd, int cmd, int arg);
 
         private FileStream readStream;
         private FileStream writeStream;
@@ -131,6 +141,8 @@ namespace ZylSerialPort
                 ws.Close();
                 throw new IOException("Cannot create a pipe, error " + Marshal.GetLastWin32Error() + ".");
             }
+            int writeFd = ws.SafeFileHandle.DangerousGetHandle().ToInt32();
+            fcntl(writeFd, F_SETFL, fcntl(writeFd, F_GETFL, 0) | O_NONBLOCK);
             readStream = rs;
             writeStream = ws;
             closing = false;
@@ -166,8 +178,41 @@ namespace ZylSerialPort
         /// </summary>
         public void Write(byte[] data, int offset, int count)
         {
-            writeStream.Write(data, offset, count);
-            writeStream.Flush();
+            int fd = writeStream.SafeFileHandle.DangerousGetHandle().ToInt32();
+            byte[] rest = new byte[count];
+            Buffer.BlockCopy(data, offset, rest, 0, count);
+            PollFd[] fds = new PollFd[2];
+            fds[0].fd = fd;
+            fds[0].events = POLLOUT;
+            fds[1].fd = wakePipe[0];
+            fds[1].events = POLLIN;
+
+            while (count > 0)
+            {
+                // The write side is non-blocking, so a device that takes no more data is waited
+                // for in poll, which Close wakes through the pipe.
+                fds[0].revents = 0;
+                fds[1].revents = 0;
+                if (poll(fds, 2, -1) < 0)
+                {
+                    if (Marshal.GetLastWin32Error() == EINTR)
+                        continue;
+                    throw new IOException("Waiting to write to " + Port + " failed.");
+                }
+                if (fds[1].revents != 0)
+                    throw new IOException("The serial port " + Port + " was closed.");
+
+                int written = write(fd, rest, (IntPtr)count).ToInt32();
+                if (written < 0)
+                {
+                    int err = Marshal.GetLastWin32Error();
+                    if (err == EAGAIN || err == EINTR)
+                        continue;
+                    throw new IOException("Writing to " + Port + " failed, error " + err + ".");
+                }
+                count -= written;
+                Buffer.BlockCopy(rest, written, rest, 0, count);
+            }
         }
 
         private void ReadThreadFunction()

@@ -108,6 +108,8 @@ namespace ClearTerminal.Tests
                 {
                     Send("again\r");
                     Assert.Equal("again\r", Read(peer, 6));
+                    // Closed before the peer goes, so no late fatal error reaches the next test.
+                    UiHost.Ui(() => Form.Connection.Disconnect());
                 }
             }
             finally

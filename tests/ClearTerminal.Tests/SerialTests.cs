@@ -108,6 +108,14 @@ namespace ClearTerminal.Tests
                 peer.Write(again, 0, again.Length);
                 Assert.True(UiHost.WaitFor(() => Screen().Contains("after reopen")), Screen());
 
+                // Closing also ends a write that the device does not take, since the test reads
+                // nothing.
+                Task<bool> stuck = Task.Run(() => Form.Connection.WriteDataSync(new byte[1 << 20], new System.Threading.ManualResetEvent(false)));
+                Assert.False(stuck.Wait(1000), "the device took 1 MiB unread");
+                Command("action=close");
+                Assert.True(stuck.Wait(5000) && !stuck.Result, "the write did not end on close");
+                Command("action=open, type=serial, port=" + ttyA);
+
                 socat.Kill();
                 Assert.True(UiHost.WaitFor(() => !Form.Connected), "the connection stayed open");
                 Assert.True(UiHost.WaitFor(() => Status() == "1: Connection has been terminated. (click to dismiss)"), Status());
