@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -14,27 +13,6 @@ namespace ClearTerminal.Tests
     /// </summary>
     public class SerialTests
     {
-        private class MemoryStorage : ISaveAndRestore
-        {
-            public Dictionary<string, object> values = new Dictionary<string, object>();
-
-            public int ReadInt(string keyName, out bool error)
-            {
-                object v;
-                error = !(values.TryGetValue(keyName, out v) && v is int);
-                return error ? 0 : (int)v;
-            }
-
-            public string ReadString(string keyName)
-            {
-                object v;
-                return values.TryGetValue(keyName, out v) ? v.ToString() : null;
-            }
-
-            public bool SetKeyValue(string keyName, object value) { values[keyName] = value; return true; }
-            public bool KeyExists(string keyName) { return values.ContainsKey(keyName); }
-        }
-
         private static MainForm Form { get { return UiHost.Form; } }
 
         private static void Command(string options)
