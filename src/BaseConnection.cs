@@ -234,14 +234,16 @@ namespace ClearTerminal
 
         /// <summary>
         /// Blocks until at least one byte has been received and returns how many were copied into
-        /// buffer, or returns 0 when abort or the connection's Abort is signalled.
+        /// buffer. Bytes already received are returned first; once none is left, it returns 0 when
+        /// abort or the connection's Abort is signalled.
         /// </summary>
         public int ReadDataSync(byte[] buffer, WaitHandle abort)
         {
-            WaitHandle[] handles = { abort, this.abort, rxDataAvailable };
+            // WaitAny picks the lowest index of those signalled, so data comes before abort.
+            WaitHandle[] handles = { rxDataAvailable, abort, this.abort };
             while (true)
             {
-                if (WaitHandle.WaitAny(handles) != 2)
+                if (WaitHandle.WaitAny(handles) != 0)
                     return 0;
 
                 lock (rxLock)

@@ -418,9 +418,10 @@ namespace ClearTerminal
                     if ((newConn != null) && ConfirmAndCloseConnection())
                     {
                         connection = newConn;
-
-                        connection.Connect();
+                        // Wired before Connect, so a connection whose open fails can be opened later.
                         SetupANewConnection();
+                        connection.Connect();
+                        UpdateScreen();
                     }
                 }
                 catch (Exception e)
@@ -677,6 +678,10 @@ namespace ClearTerminal
                 if (connection != null)
                 {
                     SetupANewConnection();
+                }
+                else
+                {
+                    UpdateScreen();
                 }
             }
         }   //  END On_Connection_NewConnection()
@@ -1205,6 +1210,8 @@ namespace ClearTerminal
             if (!sender.Equals(this.mixedToolStripMenuItem))
                 this.mixedToolStripMenuItem.Checked = false;
             ToolStripMenuItem mi = (ToolStripMenuItem)sender;
+            // CheckOnClick unchecks the current mode when it is chosen again.
+            mi.Checked = true;
             // Each display-mode menu item carries its DisplayModeEnum in Tag, set in the designer.
             displayMode = (DisplayModeEnum)mi.Tag;
         }   //  END On_Display_Mode_Change()
@@ -2129,9 +2136,10 @@ namespace ClearTerminal
                     if (ConfirmAndCloseConnection())
                     {
                         connection = newConn;
-
-                        connection.Connect();
+                        // Wired before Connect, so a connection whose open fails can be opened later.
                         SetupANewConnection();
+                        connection.Connect();
+                        UpdateScreen();
                     }
                 }
                 catch (Exception e)

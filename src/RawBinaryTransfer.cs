@@ -30,7 +30,7 @@ namespace ClearTerminal
 			status = TransferStatusEnum.InProgress;
 			InvokeStatusChanged();
 			// Read and send all bytes from stream
-			do {
+			while (transferredSoFar < totalSize) {
 				// This will usually block, but that's fine since it's in worker thread
 				int readSize = dataStream.Read(data, 0, data.Length);
 				// Check how much data we got
@@ -55,7 +55,7 @@ namespace ClearTerminal
 				}
 				// Display updated info
 				InvokeStatusChanged();
-			} while (transferredSoFar < totalSize);
+			}
 
 			// Indicate success
 			status = TransferStatusEnum.CompletedOK;

@@ -1311,6 +1311,9 @@ namespace ClearTerminal
                         for (i = 0; i < numStrings; i++)
                         {
                             drawPoint.X = (fontWidth * currentCol) + AutoScrollPosition.X;
+                            // The cells are filled first: Mono's TextRenderer draws only the glyphs.
+                            g.FillRectangle(stylePallete[datesInts[i]].BackBrush, drawPoint.X, drawPoint.Y,
+                                fontWidth * dataStrings[i].Length, fontHeight);
                             TextRenderer.DrawText(g, dataStrings[i], this.Font,
                                 drawPoint, stylePallete[datesInts[i]].ForeColor,
                                 stylePallete[datesInts[i]].BackColor, formatFlags);
@@ -1380,6 +1383,8 @@ namespace ClearTerminal
             {
                 //this routine does unnecessary work on the GDI by creating new objects per
                 // paint, but it'll work for now
+                using (SolidBrush b = new SolidBrush(backColorCursor))
+                    g.FillRectangle(b, x, y, fontWidth, fontHeight);
                 TextRenderer.DrawText(g, c.ToString(), this.Font, new Point(x, y),
                     foreColorCursor, backColorCursor, formatFlags);
             }

@@ -246,7 +246,8 @@ namespace ClearTerminal
 
         /// <summary>
         /// Takes the next received byte, waiting until the deadline (an Environment.TickCount
-        /// value). Aborted when abortEvent is set or the connection has closed.
+        /// value). Aborted when abortEvent is set, or when the connection has closed and no byte
+        /// received before the close is left.
         /// </summary>
         private ReadResult ReadByte(int deadline, out byte b)
         {
@@ -254,7 +255,7 @@ namespace ClearTerminal
 
             while (rxBytes == 0)
             {
-                if (abortEvent.WaitOne(0, false) || !myConnection.Connected)
+                if (abortEvent.WaitOne(0, false))
                     return ReadResult.Aborted;
 
                 int remaining = deadline - Environment.TickCount;
@@ -276,6 +277,9 @@ namespace ClearTerminal
                 {
                     registration.Unregister(null);
                 }
+
+                if (rxBytes == 0 && !myConnection.Connected)
+                    return ReadResult.Aborted;
             }
 
             b = rxData[rxPos++];

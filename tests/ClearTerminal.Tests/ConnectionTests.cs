@@ -80,15 +80,23 @@ namespace ClearTerminal.Tests
             client.GetStream().Write(data, 0, data.Length);
         }
 
+        /// <summary>
+        /// The first open finds no listener: the error is shown and the connection is kept, wired,
+        /// for the Open menu item.
+        /// </summary>
         [Fact]
         public void TcpClientExchangesDataAndPeerCloseTerminatesIt()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            int port = FreePort();
+            UiHost.Ui(() => { UiHost.Call(Form, "ExecuteConnectionCommand", new ParameterList("action=open, type=tcpClient, host=127.0.0.1, port=" + port)); });
+            Assert.Contains(UiHost.TakeDialogs(), d => d.Contains("Unable to open the new connection."));
+            Assert.Equal("TCP client to 127.0.0.1:" + port + ", inactive", Status());
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             try
             {
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                Open("type=tcpClient, host=127.0.0.1, port=" + port);
+                UiHost.Ui(() => { UiHost.Call(Form, "On_Connection_OpenClose", null, EventArgs.Empty); });
+                Assert.True(Form.Connected);
                 using (TcpClient peer = listener.AcceptTcpClient())
                 {
                     Assert.Equal("TCP client to 127.0.0.1:" + port + ", active", Status());
@@ -246,6 +254,14 @@ namespace ClearTerminal.Tests
                         Assert.Equal("OK\r", got);
                     }
                     Assert.Equal(3, raised);
+
+                    // A byte received before the peer closed is still read after the close, as
+                    // XMODEM reads a receiver's last ACK.
+                    peer.GetStream().WriteByte(0x06);
+                    peer.Close();
+                    Assert.True(UiHost.WaitFor(() => !conn.Connected));
+                    object[] args = { Environment.TickCount + 1000, (byte)0 };
+                    Assert.Equal("Byte 6", UiHost.Call(new XModemTransfer(conn, System.IO.Stream.Null, 0, "ack"), "ReadByte", args) + " " + args[1]);
                 }
             }
             finally

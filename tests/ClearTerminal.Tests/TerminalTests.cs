@@ -148,6 +148,10 @@ namespace ClearTerminal.Tests
 
             UiHost.Ui(() => Term.ClearBuffer());
             Menu("aSCIIToolStripMenuItem");
+            // Choosing the current mode again from the menu keeps it the one checked.
+            string[] modes = { "aSCIIToolStripMenuItem", "hexToolStripMenuItem", "decimalToolStripMenuItem", "mixedToolStripMenuItem" };
+            UiHost.Ui(() => { UiHost.Get<ToolStripMenuItem>(Form, modes[0]).PerformClick(); UiHost.Get<ToolStripMenuItem>(Form, modes[0]).PerformClick(); });
+            Assert.Equal(new[] { true, false, false, false }, UiHost.Ui(() => modes.Select(m => UiHost.Get<ToolStripMenuItem>(Form, m).Checked).ToArray()));
             Feed("ab\rc\r\n");
             MainForm.ConvertCrToCrLf = true;
             Feed("d\re");
@@ -179,8 +183,24 @@ namespace ClearTerminal.Tests
 
             Click("On_Edit_SelectAll");
             Assert.Equal("alpha Beta\r\ngamma beta\r\nend", UiHost.Ui(() => t.GetSelectedText()));
+            Assert.Equal(t.SelectionStyle.BackColor.ToArgb(), UiHost.Ui(() => CellBackground(t, 0, 5)));
             Click("On_Edit_Copy");
             Assert.Equal("alpha Beta\r\ngamma beta\r\nend", UiHost.Ui(() => Clipboard.GetText()));
+        }
+
+        /// <summary>
+        /// Paints the control over magenta and returns the colour at the top left of a cell, which
+        /// holds no glyph: the cell's background, or magenta when it was left unpainted.
+        /// </summary>
+        private static int CellBackground(TerminalControl t, int row, int col)
+        {
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(t.ClientSize.Width, t.ClientSize.Height))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+            {
+                g.Clear(System.Drawing.Color.Magenta);
+                UiHost.Call(t, "OnPaint", new PaintEventArgs(g, t.ClientRectangle));
+                return bmp.GetPixel(UiHost.Get<int>(t, "fontWidth") * col, UiHost.Get<int>(t, "fontHeight") * row + t.AutoScrollPosition.Y).ToArgb();
+            }
         }
 
         [Fact]

@@ -66,6 +66,24 @@ namespace ClearTerminal.Tests
             return client;
         }
 
+        /// <summary>A tcpClient connection to a local peer, whose close ends the connection.</summary>
+        private static TcpClient OpenClient()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            try
+            {
+                UiHost.Ui(() => { UiHost.Call(Form, "ExecuteConnectionCommand", new ParameterList("action=open, type=tcpClient, host=127.0.0.1, port=" + ((IPEndPoint)l.LocalEndpoint).Port)); });
+                TcpClient peer = l.AcceptTcpClient();
+                peer.GetStream().ReadTimeout = 5000;
+                return peer;
+            }
+            finally
+            {
+                l.Stop();
+            }
+        }
+
         /// <summary>Runs the program's call on the UI thread without waiting: it ends with a modal dialog.</summary>
         private void Start(Action action)
         {
@@ -162,15 +180,16 @@ namespace ClearTerminal.Tests
         }
 
         /// <summary>
-        /// A block rejected once is sent again and counted; the dialog opened from the menu has no
-        /// AutoClose, so it stays after success until its button closes it.
+        /// A block rejected once is sent again and counted; a receiver that closes right after its
+        /// last ACK still ends the transfer well. The dialog opened from the menu has no AutoClose,
+        /// so it stays after success until its button closes it.
         /// </summary>
         [Fact]
         public void XModemResendsRejectedBlock()
         {
             byte[] data = RandomData(300);
             string source = WriteSource("xmodem_nak.bin", data);
-            TcpClient peer = Connect(OpenServer());
+            TcpClient peer = OpenClient();
             StartMenu(source, "XModemRadio");
             BaseTransfer transfer = Transfer();
 
@@ -192,6 +211,7 @@ namespace ClearTerminal.Tests
             }
             Assert.Equal(0x04, ReadExactly(stream, 1)[0]);
             stream.WriteByte(0x06);
+            peer.Close();
 
             Assert.True(UiHost.WaitFor(() => transfer.Complete));
             Assert.Equal(BaseTransfer.TransferStatusEnum.CompletedOK, transfer.Status);
@@ -242,6 +262,11 @@ namespace ClearTerminal.Tests
 
             Assert.Equal(data, ReadExactly(peer.GetStream(), data.Length));
             Assert.True(UiHost.WaitFor(() => done));
+
+            // An empty file is sent as a completed transfer.
+            done = false;
+            StartCommand("file=" + WriteSource("empty.bin", new byte[0]) + ", protocol=raw");
+            Assert.True(UiHost.WaitFor(() => done), "the monitor did not close itself");
             Assert.Empty(UiHost.TakeDialogs());
         }
 
