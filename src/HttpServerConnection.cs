@@ -141,6 +141,12 @@ namespace ClearTerminal
 				localTxBytes = 0;
 				response.OutputStream.Close();
 			}
+			catch (Exception er)
+			{
+				// A client gone while the answer is written fails only this request, so the
+				// response is still closed and the listener keeps running.
+				Logger.sysLog.LogWarning("Failed to send the GET response: " + er.Message);
+			}
 			finally
 			{
 				txBuffLock.ReleaseMutex();
@@ -204,7 +210,15 @@ namespace ClearTerminal
 				{
 					// Display basic information about the request
 					DisplayDebug(String.Format("\r\nHTTP/{0} {1} {2}", request.ProtocolVersion, request.HttpMethod, request.Url));
-					DisplayDebug(String.Format("\r\n{0} --> {1}", request.RemoteEndPoint, request.LocalEndPoint));
+					// A client that is already gone has no remote end point; its request is still answered.
+					try
+					{
+						DisplayDebug(String.Format("\r\n{0} --> {1}", request.RemoteEndPoint, request.LocalEndPoint));
+					}
+					catch (Exception er)
+					{
+						Logger.sysLog.LogWarning("Failed to display the end points: " + er.Message);
+					}
 					DisplayDebug(String.Format("\r\nUser-Agent: {0}", request.UserAgent));
 
 					// Display headers

@@ -124,8 +124,9 @@ namespace ClearTerminal
                 entry [nextEntrySlot].moduleName= moduleName;
 
                 // Notify any handler that's subscribed to new log entries.
-			    if (newLoggerItemHandler != null)
-				    newLoggerItemHandler (entry [nextEntrySlot]);
+			    NewLoggerItemEventHandler handler = newLoggerItemHandler;
+			    if (handler != null)
+				    handler (entry [nextEntrySlot]);
 
                 // Update the next entry index, with wrap-around.
                 nextEntrySlot = (nextEntrySlot + 1) % maxLogEntries;

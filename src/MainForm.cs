@@ -488,8 +488,10 @@ namespace ClearTerminal
         private void On_Help_About(object sender, System.EventArgs e)
         {
             Logger.sysLog.LogInfo("Displaying the About box.");
-            AboutBox adialog = new AboutBox();
-            adialog.ShowDialog(this);
+            using (AboutBox adialog = new AboutBox())
+            {
+                adialog.ShowDialog(this);
+            }
         }   //  END On_Help_About()
 
         private void On_File_Exit(object sender, System.EventArgs e)
@@ -1635,11 +1637,11 @@ namespace ClearTerminal
             using (OtherPreferencesForm otherPrefForm = new OtherPreferencesForm(term, this))
             {
                 otherPrefForm.ShowDialog(this);
-                // The history is trimmed from the end until it fits a maximum that may have been
-                // lowered in the dialog.
+                // The oldest commands, at the start, are trimmed until the history fits a maximum
+                // that may have been lowered in the dialog.
                 while (CommandBox.Items.Count > maxCommandHistoryCount)
                 {
-                    CommandBox.Items.RemoveAt(CommandBox.Items.Count - 1);
+                    CommandBox.Items.RemoveAt(0);
                 }
             }
         }   //  END On_View_Change_Other_Preferences()

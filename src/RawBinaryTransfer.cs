@@ -31,8 +31,9 @@ namespace ClearTerminal
 			InvokeStatusChanged();
 			// Read and send all bytes from stream
 			while (transferredSoFar < totalSize) {
-				// This will usually block, but that's fine since it's in worker thread
-				int readSize = dataStream.Read(data, 0, data.Length);
+				// This will usually block, but that's fine since it's in worker thread. No more
+				// than the bytes still due is read, so a longer stream is sent only up to totalSize.
+				int readSize = dataStream.Read(data, 0, System.Math.Min(data.Length, totalSize - transferredSoFar));
 				// Check how much data we got
 				if (readSize > 0) {
 					// Got actual data, send it

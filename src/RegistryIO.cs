@@ -94,9 +94,7 @@ namespace ClearTerminal
             }
             catch(Exception e)
             {
-                // A null value throws here inside the catch, so that case ends in an exception
-                // rather than false.
-                Logger.sysLog.LogError(string.Format("Error setting the key value '{0}' to {1}: {2}", keyName, value.ToString(), e.ToString()));
+                Logger.sysLog.LogError(string.Format("Error setting the key value '{0}' to {1}: {2}", keyName, value, e.ToString()));
                 return false;
             }
         }

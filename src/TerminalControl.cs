@@ -1997,9 +1997,10 @@ namespace ClearTerminal
                 string strBuff;
                 int offset;
 
-                // This row is scroll-relative but is used directly as a buff index, so it matches
-                // the line only while lineOrigin is 0.
+                // The scroll-relative row is shifted by lineOrigin to get the buff index.
                 ClientPointToBuffer(mouse.X, mouse.Y, out row, out col);
+                if (row < numLines)
+                    row = (row + lineOrigin) % maxBufferLines;
 
                 if (row >= numLines || buff[row] == null)
                     return;
@@ -2012,7 +2013,7 @@ namespace ClearTerminal
 
                 offset = strBuff.IndexOfAny(wordDelimiters, col);
                 if (offset == -1)
-                    selection.endCol = buff[row].Length;
+                    selection.endCol = buff[row].Length - 1;
                 else
                     selection.endCol = offset - 1;
 

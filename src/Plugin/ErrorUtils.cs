@@ -60,7 +60,7 @@ namespace ClearTerminal.Plugin
         /// </summary>
         public void ShowErrorDialog(string message)
         {
-            ShowErrorDialog(message, "", "");
+            ShowErrorDialog(message, "", "", null);
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace ClearTerminal.Plugin
         }
 
         /// <summary>
-        /// Every type in the assembly that implements IPlugin gets its own instance and library, so
-        /// one file can add several plugins. A failure part way through throws, but the plugins
-        /// already added stay loaded.
+        /// Every non-abstract type in the assembly that implements IPlugin gets its own instance and
+        /// library, so one file can add several plugins. A failure part way through throws, but the
+        /// plugins already added stay loaded.
         /// </summary>
         public static void LoadPlugin(string path)
         {
@@ -64,7 +64,7 @@ namespace ClearTerminal.Plugin
 
                 Type[] IPluginInterface = type.FindInterfaces(new TypeFilter(IPluginTypeFilter), null);
 
-                if (IPluginInterface.Length > 0)
+                if (IPluginInterface.Length > 0 && !type.IsAbstract)
                 {
                     Logger.sysLog.LogInfo(string.Format("Loading {0}", type.ToString()));
 

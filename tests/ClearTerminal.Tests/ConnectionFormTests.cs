@@ -101,6 +101,23 @@ namespace ClearTerminal.Tests
                 string expected = "GET " + gets + "  POST 1  PUT 0  Other 0";
                 Assert.True(UiHost.WaitFor(() => UiHost.Ui(() => counts.Text) == expected), UiHost.Ui(() => counts.Text));
 
+                // Clients that reset while their GET is handled, once it is shown or at once, leave
+                // the server answering.
+                UiHost.Ui(() => UiHost.Get<TerminalControl>(UiHost.Form, "term").ClearBuffer());
+                for (int n = 0; n < 6; n++)
+                {
+                    using (TcpClient tc = new TcpClient("127.0.0.1", port))
+                    {
+                        byte[] get = Encoding.ASCII.GetBytes("GET /reset HTTP/1.1\r\nHost: x\r\nContent-Length: 9\r\n\r\n");
+                        tc.GetStream().Write(get, 0, get.Length);
+                        if (n == 0) Assert.True(UiHost.WaitFor(() => Screen().Contains("[BEGIN_MESSAGE_BODY]")), Screen());
+                        tc.LingerState = new LingerOption(true, 0);
+                    }
+                    System.Threading.Thread.Sleep(100);
+                }
+                using (WebClient wc = Client()) Assert.StartsWith("<HTML><BODY>", wc.DownloadString(url));
+                Assert.True(conn.Connected);
+
                 // The options dialog turns the request details off; the body is still shown.
                 UiHost.OnDialog = f =>
                 {

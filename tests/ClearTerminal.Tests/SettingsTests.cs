@@ -240,7 +240,7 @@ namespace ClearTerminal.Tests
                 pressOk = true;
                 UiHost.Ui(() => { UiHost.Call(Form, "On_View_Change_Other_Preferences", Form, EventArgs.Empty); });
                 Assert.Equal(2, Form.maxCommandHistoryCount);
-                Assert.Equal(new[] { "a", "b" }, History());
+                Assert.Equal(new[] { "b", "c" }, History());
                 Assert.Equal(3000, UiHost.Ui(() => Term.MaxBufferLines));
                 Assert.Equal(new Size(100, 40), UiHost.Ui(() => Term.MinDimensions));
                 Assert.False(UiHost.Ui(() => Term.LineWrap));

@@ -13,6 +13,15 @@ using Reminder = ClearTerminal.NewVersionAvailableForm.ReminderEnum;
 
 namespace ClearTerminal.Tests
 {
+    public abstract class PluginBase : IPlugin
+    {
+        public bool Initialize(PluginLibrary lib) { return true; }
+        public void Uninitialize() { }
+        public string Version { get { return "1.0"; } }
+    }
+
+    public class DerivedPlugin : PluginBase { }
+
     public class ShellTests
     {
         /// <summary>
@@ -220,6 +229,11 @@ namespace ClearTerminal.Tests
                 Assert.Empty(UiHost.TakeDialogs());
                 Assert.Empty(PluginManager.PluginList);
                 Assert.Equal(1, Logged(module, "Example plugin unloaded."));
+
+                // An abstract base that implements IPlugin is skipped; the class built on it loads.
+                UiHost.Ui(() => UiHost.Call(form, "ExecutePluginCommand", new ParameterList("file=" + typeof(ShellTests).Assembly.Location)));
+                Assert.Empty(UiHost.TakeDialogs());
+                Assert.IsType<DerivedPlugin>(PluginManager.PluginList.Single().plugin);
             }
             finally
             {

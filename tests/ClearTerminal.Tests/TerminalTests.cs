@@ -186,6 +186,27 @@ namespace ClearTerminal.Tests
             Assert.Equal(t.SelectionStyle.BackColor.ToArgb(), UiHost.Ui(() => CellBackground(t, 0, 5)));
             Click("On_Edit_Copy");
             Assert.Equal("alpha Beta\r\ngamma beta\r\nend", UiHost.Ui(() => Clipboard.GetText()));
+
+            // A double-click selects the word under the pointer, also once the ring has wrapped.
+            int maxLines = UiHost.Ui(() => t.MaxBufferLines);
+            try
+            {
+                UiHost.Ui(() => t.MaxBufferLines = 1);
+                Feed(string.Concat(Enumerable.Range(0, UiHost.Ui(() => t.MaxBufferLines) + 10).Select(i => "w" + i + " x\r\n")));
+                Assert.NotEqual(0, t.lineOrigin);
+                string clicked = UiHost.Ui(() =>
+                {
+                    int fontHeight = UiHost.Get<int>(t, "fontHeight");
+                    Cursor.Position = t.PointToScreen(new System.Drawing.Point(2, fontHeight / 2));
+                    UiHost.Call(t, "TerminalControl_DoubleClick", t, EventArgs.Empty);
+                    return t.GetLineDataAt(-t.AutoScrollPosition.Y / fontHeight).Split(' ')[0];
+                });
+                Assert.Equal(clicked, UiHost.Ui(() => t.GetSelectedText()));
+            }
+            finally
+            {
+                UiHost.Ui(() => t.MaxBufferLines = maxLines);
+            }
         }
 
         /// <summary>
