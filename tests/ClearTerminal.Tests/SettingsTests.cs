@@ -146,10 +146,12 @@ namespace ClearTerminal.Tests
                 xml.Save();
 
                 SetHistory("other");
-                UiHost.Ui(() => { Term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(Color.Red, Color.Green)); });
+                HotKeyItem dial = new HotKeyItem(HotKeyItem.HotKey.F3, "Dial", "AT/0D");
+                UiHost.Ui(() => { Term.SetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX, new Style(Color.Red, Color.Green)); HotKeys.items.Add(dial); });
                 LoadFile(file);
 
                 Assert.Equal(new[] { "first", "second", "third" }, History());
+                Assert.Contains(dial, HotKeys.items);
                 Assert.Equal(Color.Red.ToArgb(), UiHost.Ui(() => Term.GetStylePaletteEntry(MainForm.RX_DATA_STYLE_INDEX).ForeColor.ToArgb()));
             }
             finally { Restore(before); }
